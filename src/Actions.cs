@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Actions : MonoBehaviour
+{
+    public static int deadCounter;
+}

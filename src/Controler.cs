@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Controler : MonoBehaviour
+{
+    public int life;
+}
