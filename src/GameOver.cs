@@ -76,13 +76,13 @@ public class GameOver : MonoBehaviour {
 
             if (PlayerPrefs.GetInt("StarCondition") == 2)
             {
-                transform.GetChild(0).transform.GetChild(0).transform.GetChild(0).transform.GetChild(0).gameObject.SetActive(true);
+                transform.GetChild(0).transform.GetChild(0).transform.GetChild(0).transform.GetChild(1).gameObject.SetActive(true);
             }
 
 
             else if (PlayerPrefs.GetInt("StarCondition") == 3)
             {
-                transform.GetChild(0).transform.GetChild(0).transform.GetChild(0).transform.GetChild(0).gameObject.SetActive(true);
+                transform.GetChild(0).transform.GetChild(0).transform.GetChild(0).transform.GetChild(2).gameObject.SetActive(true);
             }
 
             // Counts wins and wraps to 0 on the third.

@@ -8,12 +8,11 @@ public class LoadingTests
     [Fact]
     public void StartResetsTheCountersAndTheBarEndLoadsTheMainMenu()
     {
-        Engine.Clear();
         PlayerPrefs.SetInt("CBGameOver", 2);
         PlayerPrefs.SetInt("ACGameOver", 2);
         PlayerPrefs.SetInt("AdColony", 1);
         PlayerPrefs.SetInt("LevelCB", 1);
-        Loading loading = new GameObject("Loading").AddComponent<Loading>();
+        Loading loading = Scenes.Loading();
 
         Engine.Frame(0.1f);
 
