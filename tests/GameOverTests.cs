@@ -135,6 +135,8 @@ public class GameOverTests
 
         AssertLeaving(gameOver);
         Assert.Equal("MainMenu", Application.loadedLevelName);
+        Engine.Frame(0.1f);
+        Assert.False(gameOver);
     }
 
     [Fact]

@@ -21,5 +21,7 @@ public class LoadingTests
         Assert.Equal(SleepTimeout.NeverSleep, Screen.sleepTimeout);
         loading.LoadingBarMoment();
         Assert.Equal("MainMenu", Application.loadedLevelName);
+        Engine.Frame(0.1f);
+        Assert.False(loading);
     }
 }
