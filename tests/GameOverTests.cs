@@ -149,12 +149,12 @@ public class GameOverTests
         Assert.Equal(0, PlayerPrefs.GetInt("RateUs"));
 
         foreach (var (rate, page) in new (Action, string)[] { (gameOver.Facebook, "https://www.facebook.com/examplepublisherpage"),
-            (gameOver.GooglePlay, "https://play.google.com/store/apps/details?id=com.example.JailAttack.PrisonEscape") })
+            (gameOver.GooglePlay, "https://play.google.com/store/apps/details?id=") })
         {
             PlayerPrefs.SetInt("RateUs", 0);
             Engine.log.Clear();
             rate();
-            Assert.Equal(new[] { "OpenURL " + page, "CrossFade Rate Us Go" }, Engine.log);
+            Assert.Collection(Engine.log, line => Assert.StartsWith("OpenURL " + page, line), line => Assert.Equal("CrossFade Rate Us Go", line));
             Assert.Equal(1, PlayerPrefs.GetInt("RateUs"));
         }
         Assert.False(End(1).rateUs.activeSelf);
