@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class Multires : MonoBehaviour {
 
-    float x, y;
+    float referenceWidth, referenceHeight;
 
     SpriteRenderer render;
 
@@ -11,13 +11,13 @@ public class Multires : MonoBehaviour {
     void Start()
     {
 
-        x = 800;
-        y = 480;
+        referenceWidth = 800;
+        referenceHeight = 480;
 
-        float pos_x, pos_y;
+        float screenWidth, screenHeight;
 
-        pos_x = Screen.width;
-        pos_y = Screen.height;
+        screenWidth = Screen.width;
+        screenHeight = Screen.height;
 
         Screen.orientation = ScreenOrientation.LandscapeLeft;
 
@@ -32,8 +32,8 @@ public class Multires : MonoBehaviour {
        float localY = base.transform.localScale.y;
        // Width is scaled by the screen aspect relative to 800x480. At 1920x1080 this is 0.6 ×
        // 1.778 = 1.067, about 7% wider. Y scale is kept.
-       float newLocalX = localX * 480f / 800f * pos_x / pos_y;
-       float newLocalY = localY * 800f / 480f * pos_x / pos_y;
+       float newLocalX = localX * referenceHeight / referenceWidth * screenWidth / screenHeight;
+       float newLocalY = localY * referenceWidth / referenceHeight * screenWidth / screenHeight;
 
        base.transform.localScale = new Vector3(newLocalX,base.transform.localScale.y,base.transform.localScale.z);
 
@@ -42,7 +42,7 @@ public class Multires : MonoBehaviour {
        //Calculate objects positions
        //________________Calculate positions______________
 
-       float newPosX = base.transform.localPosition.x * 480f / 800f * pos_x / pos_y;
+       float newPosX = base.transform.localPosition.x * referenceHeight / referenceWidth * screenWidth / screenHeight;
        // X position is scaled by the same factor as the width, so placement stays proportional.
        base.transform.localPosition = new Vector3(newPosX,base.transform.localPosition.y,base.transform.localPosition.z);
 
