@@ -21,30 +21,28 @@ public class Multires : MonoBehaviour {
 
         Screen.orientation = ScreenOrientation.LandscapeLeft;
 
-        render = (SpriteRenderer)gameObject.GetComponent<SpriteRenderer>().GetComponent<Renderer>();
+        render = GetComponent<SpriteRenderer>();
 
        Vector3 size = Camera.main.WorldToScreenPoint(render.transform.localScale);
 
        //Calculate object sizes
        //________________Calculate sizes_____________
 
-       float localX = base.transform.localScale.x;
-       float localY = base.transform.localScale.y;
+       float localX = transform.localScale.x;
        // Width is scaled by the screen aspect relative to 800x480. At 1920x1080 this is 0.6 ×
        // 1.778 = 1.067, about 7% wider. Y scale is kept.
        float newLocalX = localX * referenceHeight / referenceWidth * screenWidth / screenHeight;
-       float newLocalY = localY * referenceWidth / referenceHeight * screenWidth / screenHeight;
 
-       base.transform.localScale = new Vector3(newLocalX,base.transform.localScale.y,base.transform.localScale.z);
+       transform.localScale = new Vector3(newLocalX,transform.localScale.y,transform.localScale.z);
 
        //________________End______________________
 
        //Calculate objects positions
        //________________Calculate positions______________
 
-       float newPosX = base.transform.localPosition.x * referenceHeight / referenceWidth * screenWidth / screenHeight;
+       float newPosX = transform.localPosition.x * referenceHeight / referenceWidth * screenWidth / screenHeight;
        // X position is scaled by the same factor as the width, so placement stays proportional.
-       base.transform.localPosition = new Vector3(newPosX,base.transform.localPosition.y,base.transform.localPosition.z);
+       transform.localPosition = new Vector3(newPosX,transform.localPosition.y,transform.localPosition.z);
 
        //______________End_____________________
     }

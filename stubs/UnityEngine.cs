@@ -462,11 +462,7 @@ namespace UnityEngine
         public static int sleepTimeout;
     }
 
-    public class Renderer : Component
-    {
-    }
-
-    public class SpriteRenderer : Renderer
+    public class SpriteRenderer : Component
     {
     }
 
